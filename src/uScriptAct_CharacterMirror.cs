@@ -1,0 +1,26 @@
+using UnityEngine;
+using System;
+
+#pragma warning disable 0108
+
+/// <summary>
+/// Mirrors the character.
+/// </summary>
+[NodePath("Actions/VHS Story/Character")]
+[NodeAuthor("CyreVex", "http://www.studio.example")]
+[NodeCopyright("Copyright 2015 by CyreVex")]
+[FriendlyNameAttribute("Char: Mirror", "")]
+
+public class uScriptAct_CharacterMirror : uScriptLogic
+{
+	public bool Out { get { return true; } }
+	
+	/// <summary>
+	/// ch must be non-null; a null input throws on the call below.
+	/// </summary>
+	public void In([FriendlyNameAttribute("CharGfx", "The CharacterGfx.")] CharacterGfx ch, 
+	               [FriendlyNameAttribute("Mirror", "")] bool mirror)
+	{
+		ch.SetMirror(mirror);
+	}
+}

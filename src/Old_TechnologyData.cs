@@ -1,0 +1,5 @@
+using System;
+
+[Serializable]
+public class Old_TechnologyData : BalanceBase {
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class TechData : BalanceBase {
+	public int 		branch;
+	public int 		depth;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class prolog_script_Component : MonoBehaviour
+{
+}

@@ -84,8 +84,6 @@ public static class NGUITools
 	/// <summary>The object and everything below it, inactive children too.</summary>
 	public static void SetLayer(GameObject go, int layer)
 	{
-		go.layer = layer;
-		var t = go.transform;
-		for (int i = 0; i < t.childCount; i++) SetLayer(t.GetChild(i).gameObject, layer);
+		foreach (var t in go.GetComponentsInChildren<Transform>(true)) t.gameObject.layer = layer;
 	}
 }

@@ -19,9 +19,7 @@ public class CharacterGfx : MonoBehaviour
 	/// </summary>
 	public ActionData current_action = null;
 
-	private string _tree_node;
 	private string _zone_name;
-	private bool _half_standing;
 	private bool _walking;
 	private Vector3 _target;
 	private GJCommons.VoidDelegate _update_delegate;
@@ -47,7 +45,6 @@ public class CharacterGfx : MonoBehaviour
 	/// </summary>
 	public void SetCurrentTreeNode(string node_name)
 	{
-		_tree_node = node_name;
 		if (DynamicScene.me == null)
 			return;
 
@@ -68,17 +65,20 @@ public class CharacterGfx : MonoBehaviour
 		_update_delegate = cb;
 	}
 
+	/// <summary>
+	/// The figure has no half-standing pose to leave: its sprite is one placeholder.
+	/// </summary>
 	public void CancelHalfStanding()
 	{
-		_half_standing = false;
 	}
 
 	/// <summary>
 	/// Walks in x and y (z, the depth, is kept) at WALK_SPEED; on arrival the callbacks added with
-	/// AddCallback_OnCameToLastPoint are fired.
+	/// AddCallback_OnCameToLastPoint are fired. The once callbacks of a walk it replaces are dropped.
 	/// </summary>
 	public void WalkTo(Vector3 pos)
 	{
+		_on_came_to_last_point.RemoveAll(c => c.Value);
 		_target = pos;
 		_walking = true;
 		_zone_name = null;
@@ -142,7 +142,8 @@ public class CharacterGfx : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Walks to the zone and, on arrival, starts its first linked action and the action's sound.
+	/// Walks to the zone and, on arrival, starts its first linked action that the player can do (not
+	/// an inventory action, or one whose item is in the inventory) and the action's sound.
 	/// With instant the character is put in the zone at once.
 	/// </summary>
 	public void DoAction(string zone_name, bool instant)
@@ -161,10 +162,12 @@ public class CharacterGfx : MonoBehaviour
 		AddCallback_OnCameToLastPoint(delegate
 		{
 			_zone_name = zone_name;
-			if (zone.linked_scene_state == null || zone.linked_scene_state.linked_action.Count == 0)
+			if (zone.linked_scene_state == null)
 				return;
 
-			current_action = zone.linked_scene_state.linked_action[0];
+			current_action = zone.linked_scene_state.linked_action.Find(a => !a.is_inventory_action || MainGame.save.ch.ActionInventoryCheck(a.id));
+			if (current_action == null)
+				return;
 			if (!string.IsNullOrEmpty(current_action.sound_id))
 				Sound.PlayActionSound(current_action.sound_id);
 		}, true);

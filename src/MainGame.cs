@@ -30,6 +30,7 @@ public class MainGame : MonoBehaviour {
 		highlight_plane = new GameObject("highlight plane");
 		(Instantiate(Resources.Load<ScreenFreeze>("screen_freeze")) as ScreenFreeze).Init();
 		new GameObject("Twitch", typeof(TwitchGameEngine)).GetComponent<TwitchGameEngine>().Init();
+		if (TwitchMainScript.CHAT_BOT) new GameObject("Twitch chat", typeof(TwitchMainScript));
 		Debug.Log("Main game is up");
 	}
 

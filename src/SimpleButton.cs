@@ -1,9 +1,6 @@
-using UnityEngine;
-
-public class SimpleButton : MonoBehaviour
+/// <summary>
+/// A button of the GUI, such as the prologue's skip button: hidden as a window is.
+/// </summary>
+public class SimpleButton : GUIWindow
 {
-	public void Hide()
-	{
-		gameObject.SetActive(false);
-	}
 }

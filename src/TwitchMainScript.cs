@@ -59,9 +59,13 @@ public class TwitchMainScript : MonoBehaviour
 			stream.Write(line, 0, line.Length);
 			stream.Flush();
 		}
-		catch (Exception e) when (e is IOException || e is InvalidOperationException || e is ObjectDisposedException)
+		catch (IOException e)
 		{
 			throw e.InnerException as SocketException ?? new SocketException((int)SocketError.NotConnected);
+		}
+		catch (InvalidOperationException)
+		{
+			throw new SocketException((int)SocketError.NotConnected);
 		}
 	}
 

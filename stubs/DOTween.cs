@@ -15,7 +15,7 @@ namespace DG.Tweening
 	public delegate void DOSetter<T>(T v);
 
 	/// <summary>Unset is DOTween's default ease, OutQuad.</summary>
-	public enum Ease { Unset, Linear, InOutQuad, InCubic, InBounce, InSine }
+	public enum Ease { Unset, InOutQuad, InCubic, InBounce, InSine }
 
 	public static class DOTween
 	{
@@ -133,7 +133,6 @@ namespace DG.Tweening
 		static float Curve(Ease e, float k)
 		{
 			switch (e) {
-			case Ease.Linear: return k;
 			case Ease.InOutQuad: return k < 0.5f ? 2 * k * k : 1 - (2 - 2 * k) * (2 - 2 * k) / 2;
 			case Ease.InCubic: return k * k * k;
 			case Ease.InSine: return 1 - (float)Math.Cos(k * Math.PI / 2);

@@ -55,31 +55,18 @@ namespace UniLua
 			return i >= 0 && i < stack.Count ? stack[i] : DynValue.Nil;
 		}
 
-		static string TypeName(DynValue v)
+		// Lua's message, in MoonSharp's words: "bad argument #n to 'f' (number expected, got boolean)".
+		ScriptRuntimeException ArgError(int narg, DataType expected)
 		{
-			switch (v.Type)
-			{
-				case DataType.Nil: case DataType.Void: return "nil";
-				case DataType.Boolean: return "boolean";
-				case DataType.Number: return "number";
-				case DataType.String: return "string";
-				case DataType.Table: return "table";
-				case DataType.Function: case DataType.ClrFunction: return "function";
-				default: return "userdata";
-			}
-		}
-
-		void ArgError(int narg, string expected)
-		{
-			string got = narg > stack.Count ? "no value" : TypeName(At(narg));
-			throw new ScriptRuntimeException(string.Format("bad argument #{0} to '{1}' ({2} expected, got {3})", narg, frame_name, expected, got));
+			return narg > stack.Count ? ScriptRuntimeException.BadArgumentNoValue(narg - 1, frame_name, expected)
+				: ScriptRuntimeException.BadArgument(narg - 1, frame_name, expected, At(narg).Type, false);
 		}
 
 		public string L_CheckString(int narg)
 		{
 			DynValue v = At(narg);
 			if (narg < 1 || narg > stack.Count || (v.Type != DataType.String && v.Type != DataType.Number))
-				ArgError(narg, "string");
+				throw ArgError(narg, DataType.String);
 			return Str(v);
 		}
 
@@ -87,7 +74,7 @@ namespace UniLua
 		{
 			double? n = narg >= 1 && narg <= stack.Count ? At(narg).CastToNumber() : null;
 			if (n == null)
-				ArgError(narg, "number");
+				throw ArgError(narg, DataType.Number);
 			return n.Value;
 		}
 
@@ -169,10 +156,7 @@ namespace UniLua
 
 		public double ToNumber(int index)
 		{
-			DynValue v = At(index);
-			if (v.Type == DataType.Boolean)
-				return v.Boolean ? 1 : 0;
-			return v.CastToNumber() ?? 0;
+			return At(index).CastToNumber() ?? 0;
 		}
 
 		public string ToString(int index)

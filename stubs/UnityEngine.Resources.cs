@@ -29,7 +29,6 @@ namespace UnityEngine
 			var file = Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == Path.GetFileName(path)) : null;
 			if (file == null) return null;
 			var json = file.EndsWith(".json");
-			if (!json && type == typeof(Object)) type = PlaceholderType(file);
 			var key = json ? path : path + ":" + type.Name;
 			Object asset;
 			if (!_assets.TryGetValue(key, out asset)) {
@@ -40,15 +39,6 @@ namespace UnityEngine
 			var go = asset as GameObject;
 			if (go != null && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
 			return type.IsInstanceOfType(asset) ? asset : null;
-		}
-
-		static Type PlaceholderType(string file)
-		{
-			switch (Path.GetExtension(file)) {
-			case ".txt": return typeof(TextAsset);
-			case ".png": case ".jpg": return typeof(Texture2D);
-			default: return typeof(AudioClip);
-			}
 		}
 
 		static Object Placeholder(string file, Type type)

@@ -43,10 +43,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
-	}
+	public class ScriptableObject : Object { }
 
 	public class Component : Object
 	{
@@ -54,7 +51,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
@@ -130,7 +126,6 @@ namespace UnityEngine
 		bool _active = true;
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -147,7 +142,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public bool activeSelf { get { return _active; } }
 		public bool activeInHierarchy { get { return _active && !is_asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
@@ -186,7 +180,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
 		public T GetComponent<T>() { return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault(); }
-		public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
 		public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
 
 		public T[] GetComponentsInChildren<T>(bool include_inactive = false)
@@ -254,7 +247,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Runs one frame: advances Time, then Start, Update, LateUpdate, FixedUpdate and OnGUI on every
-		/// active enabled behaviour, then the destroys asked for.
+		/// active enabled behaviour, then the destroys asked for, then the visibility events.
 		/// </summary>
 		public static void Step(float delta_time)
 		{
@@ -276,6 +269,17 @@ namespace UnityEngine
 				to_destroy.RemoveAt(0);
 				DoDestroy(o);
 			}
+			bool seen = Camera.main != null;	// nothing is drawn, so nothing is culled
+			foreach (var r in objects.SelectMany(g => g.components).OfType<Renderer>().ToList())
+				SetVisible(r, seen && r.enabled && r.gameObject.activeInHierarchy);
+		}
+
+		/// <summary>Tells the renderer's object OnBecameVisible or OnBecameInvisible when its visibility changes.</summary>
+		static void SetVisible(Renderer r, bool visible)
+		{
+			if (r.visible == visible) return;
+			r.visible = visible;
+			r.gameObject.SendMessage(visible ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
 		}
 
 		static bool Runs(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
@@ -328,11 +332,13 @@ namespace UnityEngine
 			var go = o as GameObject;
 			if (go == null) {
 				var c = (Component)o;
+				if (c is Renderer) SetVisible((Renderer)c, false);
 				if (c is Behaviour) Retire((Behaviour)c);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 				return;
 			}
+			foreach (var r in go.GetComponentsInChildren<Renderer>(true)) SetVisible(r, false);
 			foreach (var b in Behaviours(go).ToList()) Retire(b);
 			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 			foreach (var g in go.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject)) {

@@ -1,6 +1,6 @@
 // uScript (the visual scripting runtime, global namespace): small working replacement. The bases of
 // action nodes, event nodes and graphs, the custom event broadcast that a graph's "send custom event"
-// node does, and the node attributes that the editor reads (kept here as plain data).
+// node does, and the node attributes, which only the editor reads: they hold nothing here.
 using System;
 using UnityEngine;
 
@@ -16,7 +16,7 @@ public interface uScriptIUnityVersion
 	float Version { get; }
 }
 
-public enum ContinueExecution { WhenFinished, Immediately }
+public enum ContinueExecution { WhenFinished }
 
 public static class uScriptCustomEvent
 {
@@ -44,74 +44,53 @@ public static class uScriptCustomEvent
 	}
 }
 
-[AttributeUsage(AttributeTargets.All)]
 public class FriendlyNameAttribute : Attribute
 {
-	public string name, desc;
-	public FriendlyNameAttribute(string name) : this(name, "") { }
-	public FriendlyNameAttribute(string name, string desc) { this.name = name; this.desc = desc; }
+	public FriendlyNameAttribute(string name) { }
+	public FriendlyNameAttribute(string name, string desc) { }
 }
 
-[AttributeUsage(AttributeTargets.All)]
 public class NodePathAttribute : Attribute
 {
-	public string path;
-	public NodePathAttribute(string path) { this.path = path; }
+	public NodePathAttribute(string path) { }
 }
 
-[AttributeUsage(AttributeTargets.All)]
 public class NodePropertiesPathAttribute : Attribute
 {
-	public string path;
-	public NodePropertiesPathAttribute(string path) { this.path = path; }
+	public NodePropertiesPathAttribute(string path) { }
 }
 
-[AttributeUsage(AttributeTargets.All)]
 public class NodeCopyrightAttribute : Attribute
 {
-	public string copyright;
-	public NodeCopyrightAttribute(string copyright) { this.copyright = copyright; }
+	public NodeCopyrightAttribute(string copyright) { }
 }
 
-[AttributeUsage(AttributeTargets.All)]
 public class NodeToolTipAttribute : Attribute
 {
-	public string tool_tip;
-	public NodeToolTipAttribute(string tool_tip) { this.tool_tip = tool_tip; }
+	public NodeToolTipAttribute(string tool_tip) { }
 }
 
-[AttributeUsage(AttributeTargets.All)]
 public class NodeAuthorAttribute : Attribute
 {
-	public string author, url;
-	public NodeAuthorAttribute(string author, string url) { this.author = author; this.url = url; }
+	public NodeAuthorAttribute(string author, string url) { }
 }
 
-[AttributeUsage(AttributeTargets.All)]
 public class NodeHelpAttribute : Attribute
 {
-	public string url;
-	public NodeHelpAttribute(string url) { this.url = url; }
+	public NodeHelpAttribute(string url) { }
 }
 
-[AttributeUsage(AttributeTargets.All)]
 public class NodeAutoAssignMasterInstanceAttribute : Attribute
 {
-	public bool auto_assign;
-	public NodeAutoAssignMasterInstanceAttribute(bool auto_assign) { this.auto_assign = auto_assign; }
+	public NodeAutoAssignMasterInstanceAttribute(bool auto_assign) { }
 }
 
-/// <summary>Whether a node's socket is shown, and whether it is locked.</summary>
-[AttributeUsage(AttributeTargets.All)]
 public class SocketStateAttribute : Attribute
 {
-	public bool visible, locked;
-	public SocketStateAttribute(bool visible, bool locked) { this.visible = visible; this.locked = locked; }
+	public SocketStateAttribute(bool visible, bool locked) { }
 }
 
-[AttributeUsage(AttributeTargets.All)]
 public class DefaultValueAttribute : Attribute
 {
-	public object value;
-	public DefaultValueAttribute(object value) { this.value = value; }
+	public DefaultValueAttribute(object value) { }
 }

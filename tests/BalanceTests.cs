@@ -137,6 +137,7 @@ public class BalanceTests
 		ch.char_res.Set("_energy", 20);
 		ch.perks.CheckKeyPerk("train");
 		Assert.Equal(new[] { "strong" }, ch.perks.list.Select(x => x.name));
+		Assert.Equal("H^Strong|^Training comes easier: more energy for each strength level.", ch.perks.list[0].tooltip_text);
 		Assert.True(ch.HasPerk("strong") && !ch.HasPerk("never"));
 		Assert.Equal(5, ch.char_res.Get("_mood"));
 		Assert.Equal(40, ch.char_res.Get("_energy"));
@@ -177,6 +178,7 @@ public class BalanceTests
 	[Fact]
 	public void Lua_triggers_answer_from_the_save() => Fresh(() => {
 		Assert.Equal(0.25f, T(" 0.25"));
+		Assert.Equal(0, T("1 < 2"));
 		ch.char_res.Set("_money", 15);
 		ch.char_res.Set("_str", 9);
 		Assert.Equal(1, T("LesVar('_money', 100)"));
@@ -198,6 +200,7 @@ public class BalanceTests
 		int n = World.errors.Count;
 		Assert.Equal(0, T("LesVar('_money')"));
 		Assert.StartsWith("Lua error", World.errors[n]);
+		Assert.Contains("bad argument #2 to 'LesVar' (number expected, got no value)", World.errors[n]);
 	});
 
 	[Fact]

@@ -41,10 +41,14 @@ public class GfxTests : System.IDisposable
 	public void Drop_timeline()
 	{
 		DropResGfx.Create(Bag("_str 2 _money -5 _hunger 1 fight_energy 4"), 1f);
+		var hunger = Drops().Single(d => d.name.StartsWith("DropRes [_hunger"));
+		Assert.NotNull(hunger.sprite.sprite2D);
 		World.Run(2.5f);
-		Assert.Equal("[GameRes: _hunger=1, _money=-5, fight_energy=4]", r.ToString());
+		Assert.Equal("[GameRes: _money=-5, fight_energy=4]", r.ToString());
 		World.Run(0.2f);
-		Assert.Equal(2, r.Get("_str"));
+		Assert.Equal("[GameRes: _money=-5, fight_energy=4, _hunger=1, _str=2]", r.ToString());
+		World.Run(0.4f);
+		Assert.True(hunger == null);
 	}
 
 	[Fact]
@@ -129,13 +133,11 @@ public class GfxTests : System.IDisposable
 
 	SceneZoneGfx z;
 	GameAnimationGfx g;
-	string scene;
-	Vector3 pos;
+	readonly string scene = MainGame.save.cur_scene;
+	readonly Vector3 pos = MainGame.save.ch.char_gfx.transform.position;
 
 	void Zone()
 	{
-		scene = MainGame.save.cur_scene;
-		pos = MainGame.save.ch.char_gfx.transform.position;
 		LoadingScreen.LoadScene("gfx scene", LoadingScreen.FadeType.NoFade);
 		var go = new GameObject("zone", typeof(SceneZoneGfx), typeof(GameAnimationGfx));
 		go.transform.parent = DynamicScene.me.transform;
@@ -152,13 +154,7 @@ public class GfxTests : System.IDisposable
 		World.Run(0.1f);
 	}
 
-	void Unload()
-	{
-		Object.Destroy(DynamicScene.me.gameObject);
-		MainGame.save.cur_scene = scene;
-		MainGame.save.ch.char_gfx.transform.position = pos;
-		World.Run(0.1f);
-	}
+	void Unload() { World.Unload(scene, pos); }
 
 	[Fact]
 	public void Zone_animates_highlights_and_acts()
@@ -166,7 +162,7 @@ public class GfxTests : System.IDisposable
 		var ch = MainGame.save.ch.char_gfx;
 		Zone();
 		var rnd = g.GetComponentInChildren<SpriteRenderer>();
-		var anim = ScriptableObject.CreateInstance<AnimCollectionVisData>();
+		var anim = new AnimCollectionVisData();
 		anim.default_sprite = new Sprite();
 		g.LinkToAnimationData(anim);
 		Assert.Same(anim.default_sprite, rnd.sprite);
@@ -188,6 +184,8 @@ public class GfxTests : System.IDisposable
 		g.OnMouseExit();
 		Assert.True(GameAnimationGfx.highlighted_obj == null && rnd.gameObject.layer == 0 && !z.zone_name_go.activeSelf);
 
+		// eat needs an item that the inventory does not hold: punch_bag is done instead
+		z.linked_scene_state.linked_action.Insert(0, GameBalance.me.GetData<ActionData>("eat"));
 		g.OnMouseDown();
 		Assert.True(ch.IsWalking());
 		World.Run(1.1f);

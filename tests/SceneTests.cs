@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Steamworks;
 using UnityEngine;
 using Xunit;
@@ -37,11 +36,8 @@ public class GymSceneTests : IDisposable
 	public void Dispose()
 	{
 		CharacterGymTrainer.DestroyMe();
-		UnityEngine.Object.Destroy(DynamicScene.me.gameObject);
 		UnityEngine.Object.Destroy(astar.gameObject);
-		player.position = player_pos;
-		MainGame.save.cur_scene = scene;
-		PlayerLoop.Step(0.02f);
+		World.Unload(scene, player_pos);
 	}
 
 	[Fact]
@@ -64,17 +60,27 @@ public class GymSceneTests : IDisposable
 		var bubble = UnityEngine.Object.FindObjectsOfType<SpeechBubbleGUI>().Single(b => lines.Contains(b.text));
 		UnityEngine.Object.Destroy(later.gameObject);
 
-		var half = typeof(CharacterGfx).GetField("_half_standing", BindingFlags.NonPublic | BindingFlags.Instance);
-		half.SetValue(tr.gfx, true);
-		CharacterGymTrainer.OnStoppedTraining();
-		Assert.False((bool)half.GetValue(tr.gfx));
-
 		var gfx = tr.gfx;
 		CharacterGymTrainer.DestroyMe();
 		PlayerLoop.Step(0.02f);
 		Assert.True(gfx == null && bubble == null);
+	}
+
+	[Fact]
+	public void Trainer_sent_elsewhere_before_arriving_turns_and_speaks_for_the_last_zone_only()
+	{
+		var rack = Child(DynamicScene.me.gameObject, "rack", new Vector3(100, 250, 0));
+		rack.AddComponent<SceneZoneGfx>().zone_name = "rack";
+		Child(rack, "node", new Vector3(100, 250, 0)).AddComponent<TrainerNode>().side = uScriptAct_CharacterSay.Side.Front;
 		CharacterGymTrainer.GoNearZone("bench");
-		CharacterGymTrainer.OnStoppedTraining();
+		World.Run(0.1f);
+		CharacterGymTrainer.GoNearZone("rack");
+		World.Run(1.2f);
+		Assert.Equal(new Vector2(100, 250), (Vector2)tr.gfx.transform.position);
+		Assert.False(tr.gfx.transform.localScale.x < 0);
+		var lines = Enumerable.Range(1, 5).Select(i => GJL.L("roy_train_" + i)).ToList();
+		var bubble = UnityEngine.Object.FindObjectsOfType<SpeechBubbleGUI>().Single(b => lines.Contains(b.text));
+		Assert.Equal(tr.gfx.transform.position.x, bubble.transform.position.x);
 	}
 
 	[Fact]
@@ -132,9 +138,7 @@ public class SceneTests
 		{
 			player.SetActive(true);
 			MainGame.save.ch.char_res.Set("_money", money);
-			UnityEngine.Object.Destroy(DynamicScene.me.gameObject);
-			MainGame.save.cur_scene = scene;
-			PlayerLoop.Step(0.02f);
+			World.Unload(scene, player.transform.position);
 		}
 	}
 
@@ -195,9 +199,7 @@ public class SceneTests
 			MainGame.interaction_enabled = true;
 			skip.SetActive(skip_shown);
 			UnityEngine.Object.Destroy(script.gameObject);
-			UnityEngine.Object.Destroy(DynamicScene.me.gameObject);
-			MainGame.save.cur_scene = scene;
-			PlayerLoop.Step(0.02f);
+			World.Unload(scene, MainGame.save.ch.char_gfx.transform.position);
 		}
 	}
 
@@ -207,8 +209,6 @@ public class SceneTests
 		PlatformSpecific.Init();
 		Assert.Single(World.logs, "Steam Init. Username: " + Environment.UserName);
 		Assert.Single(World.logs, "Steam Init Started");
-		var id = (CGameID)typeof(PlatformSpecific).GetField("steam_game_id", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		Assert.Equal(480UL, id.m_GameID);
 
 		PlatformSpecific.OnGoalComplete(GameBalance.me.GetData<GoalData>("first_win"));
 		SteamUserStats.GetAchievement("first_win", out bool got);

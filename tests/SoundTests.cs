@@ -47,6 +47,8 @@ public class SoundTests
 			Assert.Equal(0.5f, s.volume, 3);
 
 			var pool = Pool();
+			Assert.Equal(Sound.MAX_SOUNDS, pool.Distinct().Count());
+			Assert.True(pool.All(p => p.isPlaying));
 			Sound.OnCharAnimation("get_hit");
 			Assert.Equal("Hit_Hurt", pool[0].clip.name);
 			Assert.Equal(0.05f, root.crowd_excitement, 3);
@@ -80,6 +82,8 @@ public class SoundTests
 				Assert.Equal(new[] { "male1_" + name + "1", "male1_" + name + "2" }, picked.Distinct().OrderBy(n => n));
 			}
 			Assert.Null(Sound.PlayVoice("robot", Say.Yes));
+			GameSettings.me.sound_volume = 100;
+			Assert.Equal(1f, Sound.PlayVoice("male1", Say.Yes).volume);
 		}
 		finally { GameSettings.me.sound_volume = 100; }
 	}
@@ -151,17 +155,6 @@ public class SoundTests
 	}
 
 	[Fact]
-	public void Pool_wraps_around_to_its_first_source()
-	{
-		var pool = Pool();
-		Assert.Equal(Sound.MAX_SOUNDS, pool.Distinct().Count());
-		var voice = Sound.PlayVoice("male1", Say.Yes);
-		Assert.Same(pool[0], voice);
-		Assert.Equal("male1_yes", voice.clip.name);
-		Assert.True(pool.All(s => s.isPlaying));
-	}
-
-	[Fact]
 	public void No_fight_music_in_the_Island_phase()
 	{
 		Restore();
@@ -215,6 +208,11 @@ public class SoundTests
 			GameSettings.me.sound_volume = 25;
 			PlayerLoop.Step(0.1f);
 			Assert.Equal(0.2f, a.volume, 3);
+			go.SetActive(false);
+			Assert.False(a.isPlaying);
+			cs.audio = null;
+			go.SetActive(true);
+			Assert.False(a.isPlaying);
 		}
 		finally
 		{

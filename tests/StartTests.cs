@@ -8,7 +8,7 @@ public class StartTests
 	public void Start_joins_the_game_and_plays_the_chapter_music()
 	{
 		Assert.NotNull(MainGame.me);
-		Assert.NotNull(MainGame.save.ch.char_gfx);
+		Assert.NotNull(MainGame.save.ch.char_gfx.GetComponentInChildren<SpriteRenderer>().sprite);
 		Assert.Same(Resources.Load("game_data"), GameBalance.me);
 		Assert.Equal(3, GameBalance.me.GetData<ActionData>("sleep").id);
 		Assert.True(Music.me.music_main.isPlaying);

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Text;
 using UnityEngine;
@@ -34,43 +31,21 @@ public class TwitchTests
 	[Fact]
 	public void SendAction_stores_the_action_fills_votes_and_tells_the_chat()
 	{
-		var listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		bool bot = TwitchMainScript.CHAT_BOT;
-		string host = TwitchMainScript.chat_host;
-		int port = TwitchMainScript.chat_port;
-		GameObject chat = null;
-		try
-		{
-			TwitchMainScript.CHAT_BOT = true;
-			TwitchMainScript.chat_host = IPAddress.Loopback.ToString();
-			TwitchMainScript.chat_port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			chat = new GameObject("Chat", typeof(TwitchMainScript));
-			Assert.NotNull(TwitchMainScript.me);
-			using var server = listener.AcceptTcpClient();
-			server.ReceiveTimeout = 5000;
+		var ex = new TwitchDataExchangeToGame();
+		ex.SendAction("prefight", new List<Vote> { new Vote { tag = "prefight", votes = 5 }, new Vote { tag = "sleep", votes = 2 } });
+		Assert.Equal("prefight", ex.action.tag);
+		Assert.Equal(new[] { "prefight", "sleep" }, ex.tags);
+		Assert.Equal(new[] { 5, 2 }, ex.votes);
+		string line;	// lines of other tests' actions may come first
+		do line = World.chat.ReadLine(); while (line != null && line != "Vote finished. Result: start fight");
+		Assert.NotNull(line);
 
-			var ex = new TwitchDataExchangeToGame();
-			ex.SendAction("prefight", new List<Vote> { new Vote { tag = "prefight", votes = 5 }, new Vote { tag = "sleep", votes = 2 } });
-			Assert.Equal("prefight", ex.action.tag);
-			Assert.Equal(new[] { "prefight", "sleep" }, ex.tags);
-			Assert.Equal(new[] { 5, 2 }, ex.votes);
-			Assert.Equal("Vote finished. Result: start fight", new StreamReader(server.GetStream()).ReadLine());
-
-			int id = ex.action.id;
-			ex.SendAction("sleep");
-			Assert.NotEqual(id, ex.action.id);
-			Assert.Empty(ex.tags);
-			Assert.Empty(ex.votes);
-		}
-		finally
-		{
-			TwitchMainScript.CHAT_BOT = bot;
-			TwitchMainScript.chat_host = host;
-			TwitchMainScript.chat_port = port;
-			if (chat != null) UnityEngine.Object.DestroyImmediate(chat);
-			listener.Stop();
-		}
+		int id = ex.action.id;
+		ex.SendAction("sleep");
+		Assert.NotEqual(id, ex.action.id);
+		Assert.Empty(ex.tags);
+		Assert.Empty(ex.votes);
+		Assert.Equal("Vote finished. Result: sleep", World.chat.ReadLine());
 	}
 
 	[Fact]
@@ -113,7 +88,6 @@ public class TwitchTests
 				TwitchGameEngine.AddHtag("fight", () => { });
 				TwitchGameEngine.AddSkillHashtag("punch", null);
 				Assert.Equal("fight, punch", e.GetAllHTagsList());
-				TwitchGameEngine.DoMultiAnswerVote();
 			});
 		}
 		finally { TwitchGameEngine.SetWindowText(TwitchGameEngine.FindWindow(null, null), title); }

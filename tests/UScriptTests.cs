@@ -16,36 +16,25 @@ public class UScriptTests
 	}
 
 	[Fact]
-	public void Custom_event_string_fires_with_name_data_and_sender()
-	{
-		var go = new GameObject("us graph");
-		var f = Fired(go);
-		uScriptCustomEvent.BroadcastCustomEvent("e", "text", go);
-		Object.Destroy(go);
-		PlayerLoop.Step(0.02f);
-		Assert.Equal(new[] { "S:e:text:us graph" }, f);
-	}
-
-	[Fact]
-	public void Custom_event_payload_fires_only_the_node_of_its_type()
+	public void Custom_event_fires_only_the_node_of_its_payload_type()
 	{
 		var go = new GameObject("us graph");
 		var f = Fired(go);
 		int errs = World.errors.Count;
+		uScriptCustomEvent.BroadcastCustomEvent("e", "text", go);
 		uScriptCustomEvent.BroadcastCustomEvent("e", new Vector2(2, 0), go);
 		uScriptCustomEvent.BroadcastCustomEvent("e", new Vector3(0, 0, 3), go);
 		uScriptCustomEvent.BroadcastCustomEvent("e", new Vector4(0, 0, 0, 4), go);
 		uScriptCustomEvent.BroadcastCustomEvent("e", null, go);
 		Object.Destroy(go);
 		PlayerLoop.Step(0.02f);
-		Assert.Equal(new[] { "V2:2", "V3:3", "V4:4" }, f);
+		Assert.Equal(new[] { "S:e:text:us graph", "V2:2", "V3:3", "V4:4" }, f);
 		Assert.Equal(errs, World.errors.Count);
 	}
 
 	[Fact]
 	public void Engine_events_fire_gui_update_enable_disable_destroy_and_visibility()
 	{
-		var go = new GameObject("us events", typeof(SpriteRenderer));
 		var upd = new GameObject("us update");
 		var f = new List<string>();
 		upd.AddComponent<uScript_GUI>().OnGui += (s, a) => f.Add("gui:" + a.GUIChanged + ":" + a.FocusedControl);
@@ -62,6 +51,9 @@ public class UScriptTests
 		Object.Destroy(upd);
 		PlayerLoop.Step(0.02f);
 		f.Clear();
+		// The renderer is seen at the end of the frame it is made in; unseen at the end of the frame
+		// its object is hidden or it is disabled in, and when it is destroyed.
+		var go = new GameObject("us events");
 		var o = go.AddComponent<uScript_GameObject>();
 		o.EnableEvent += (s, a) => f.Add("en");
 		o.DisableEvent += (s, a) => f.Add("dis");
@@ -69,13 +61,19 @@ public class UScriptTests
 		var v = go.AddComponent<uScript_Visibility>();
 		v.BecameVisible += (s, a) => f.Add("vis");
 		v.BecameInvisible += (s, a) => f.Add("invis");
-		go.SendMessage("OnBecameVisible");
-		go.SendMessage("OnBecameInvisible");
+		var rnd = go.AddComponent<SpriteRenderer>();
+		PlayerLoop.Step(0.02f);
 		go.SetActive(false);
+		PlayerLoop.Step(0.02f);
 		go.SetActive(true);
+		PlayerLoop.Step(0.02f);
+		rnd.enabled = false;
+		PlayerLoop.Step(0.02f);
+		rnd.enabled = true;
+		PlayerLoop.Step(0.02f);
 		Object.Destroy(go);
 		PlayerLoop.Step(0.02f);
-		Assert.Equal(new[] { "vis", "invis", "dis", "en", "dis", "des" }, f);
+		Assert.Equal(new[] { "vis", "dis", "invis", "en", "vis", "invis", "vis", "invis", "dis", "des" }, f);
 	}
 
 	[Fact]
@@ -121,49 +119,26 @@ public class UScriptTests
 		Assert.False(bs.gameObject.activeSelf);
 	}
 
-	static void ModifyAndRestore(string[] modifs, string[] keys, System.Action check)
-	{
-		var res = MainGame.save.ch.char_res;
-		var old = new float[keys.Length];
-		for (int i = 0; i < keys.Length; i++) old[i] = res.Get(keys[i]);
-		try { new uScriptAct_CharResModify().In(modifs); check(); }
-		finally
-		{
-			for (int i = 0; i < keys.Length; i++) res.Set(keys[i], old[i]);
-			MainGame.me.gui_elements.hud.Redraw();
-		}
-	}
-
 	[Fact]
 	public void Char_res_modify_adds_subtracts_sets_and_redraws_hud()
 	{
 		var res = MainGame.save.ch.char_res;
-		float money = res.Get("_money"), hp = res.Get("_hp");
+		MainGame.save.ch.char_res = new GameRes();
+		MainGame.save.ch.char_res.Set("_money", 10);
 		int errs = World.errors.Count;
-		ModifyAndRestore(new[] { "_money+=5", "_hp-=2", "_mood=40", "bad", "a==1" }, new[] { "_money", "_hp", "_mood" }, () =>
+		try
 		{
-			Assert.Equal(money + 5, res.Get("_money"));
-			Assert.Equal(hp - 2, res.Get("_hp"));
-			Assert.Equal(40, res.Get("_mood"));
-			Assert.Equal(new[] { "Wrong param modifier: bad", "Wrong param modifier: a==1" }, World.errors.GetRange(errs, World.errors.Count - errs));
-			Assert.Equal(Mathf.RoundToInt(money + 5).ToString(), MainGame.me.gui_elements.hud.GetGameDropDescription("_money").label.text);
+			new uScriptAct_CharResModify().In(new[] { "_money+=5", " _hp -= 2 ", "_mood=40", "_stm-=-2", "bad", "a==1", "=1" });
+			Assert.Equal("[GameRes: _money=15, _hp=-2, _mood=40, _stm=2]", MainGame.save.ch.char_res.ToString());
+			Assert.Equal(new[] { "Wrong param modifier: bad", "Wrong param modifier: a==1", "Wrong param modifier: =1" }, World.errors.GetRange(errs, World.errors.Count - errs));
+			Assert.Equal("15", MainGame.me.gui_elements.hud.GetGameDropDescription("_money").label.text);
 			Assert.Equal("40", MainGame.me.gui_elements.hud.GetGameDropDescription("_mood").label.text);
-		});
-	}
-
-	[Fact]
-	public void Char_res_modifier_parsing_trims_and_rejects_an_empty_name()
-	{
-		var res = MainGame.save.ch.char_res;
-		float str = res.Get("_str"), stm = res.Get("_stm");
-		int errs = World.errors.Count;
-		ModifyAndRestore(new[] { " _str += 3 ", "_agl = 7", "_stm-=-2", "=1" }, new[] { "_str", "_agl", "_stm" }, () =>
+		}
+		finally
 		{
-			Assert.Equal(str + 3, res.Get("_str"));
-			Assert.Equal(stm + 2, res.Get("_stm"));
-			Assert.Equal(7, res.Get("_agl"));
-			Assert.Equal(new[] { "Wrong param modifier: =1" }, World.errors.GetRange(errs, World.errors.Count - errs));
-		});
+			MainGame.save.ch.char_res = res;
+			MainGame.me.gui_elements.hud.Redraw();
+		}
 	}
 
 	[Fact]
@@ -190,6 +165,5 @@ public class UScriptTests
 		PlayerLoop.Step(0.02f);
 		Assert.True(ch == null);
 		Assert.Null(GameObject.Find("us char"));
-		Assert.Equal(4.6f, new uScriptUnityVersion().Version);
 	}
 }

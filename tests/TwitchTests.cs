@@ -76,21 +76,25 @@ public class TwitchTests
 	[Fact]
 	public void Engine_init_retitles_the_window_and_lists_hashtags()
 	{
-		string title = Title();
+		IntPtr window = TwitchGameEngine.FindWindow(null, null);
 		try
 		{
-			TwitchGameEngine.SetWindowText(TwitchGameEngine.FindWindow(null, null), "Punch Club");
+			TwitchGameEngine.SetWindowText(window, "");
 			WithEngine(e =>
 			{
 				e.Init();
 				Assert.Same(e, TwitchGameEngine.me);
-				Assert.Equal("Punch Club - Game", Title());
+				string title = Title();
+				Assert.EndsWith(" - Game", title);
+				Assert.True(title.Length > " - Game".Length);
+				TwitchGameEngine.RenameWindowTo("other");	// the fixed title no longer finds the window
+				Assert.Equal(title, Title());
 				TwitchGameEngine.AddHtag("fight", () => { });
 				TwitchGameEngine.AddSkillHashtag("punch", null);
 				Assert.Equal("fight, punch", e.GetAllHTagsList());
 			});
 		}
-		finally { TwitchGameEngine.SetWindowText(TwitchGameEngine.FindWindow(null, null), title); }
+		finally { TwitchGameEngine.SetWindowText(window, ""); }
 	}
 
 	[Fact]

@@ -1,17 +1,20 @@
 /* Stands in for the Windows desktop's user32 library: a desktop holding one window, the game's,
-   whose title FindWindow matches, SetWindowText changes and GetWindowText reads back. */
+   whose title FindWindow matches, SetWindowText changes and GetWindowText reads back.
+   The engine titles that window with the product's name, which this stand-in does not hold, so the
+   window starts untitled and, while its title is empty, FindWindow finds it by any name. */
 #include <stddef.h>
 #include <string.h>
 
 #define GAME_WINDOW ((void *)1)
 
-static char title[256] = "Punch Club";
+static char title[256];
 
-/* The game's window when windowName is NULL or its current title; else NULL. The class is ignored. */
+/* The game's window when windowName is NULL, the window is untitled or windowName is its title;
+   else NULL. The class is ignored. */
 void *FindWindow(const char *className, const char *windowName)
 {
 	(void)className;
-	if (windowName == NULL || strcmp(windowName, title) == 0)
+	if (windowName == NULL || title[0] == '\0' || strcmp(windowName, title) == 0)
 		return GAME_WINDOW;
 	return NULL;
 }

@@ -225,7 +225,8 @@ public class DropResGfx : MonoBehaviour
 			MainGame.save.ch.AddCharRes(res);
 
 		//Если это время или мелкая хуйня, которая не анимируется, удалить сразу
-		if (res.type == "_time" || is_really_small)
+		// An atom that shows neither its text nor a flying icon is removed at once too.
+		if (res.type == "_time" || is_really_small || (!flown && !is_core_int))
 		{
 			dr.gameObject.SetActive(false);
 			Destroy(dr.gameObject);

@@ -42,7 +42,7 @@ public class GJAnim : MonoBehaviour
 	private bool _awaken = false;
 
 	/// <summary>
-	/// Registry by GameObject name for ResumeByName. The first instance with a given name is kept.
+	/// Registry by GameObject name for ResumeByName. The first instance with a given name is kept until it is destroyed.
 	/// </summary>
 	private static Dictionary<string, GJAnim> _gj_anims = new Dictionary<string, GJAnim>();
 
@@ -60,8 +60,8 @@ public class GJAnim : MonoBehaviour
 
 		_anim_speed = _animator.speed;
 
-		if (!_gj_anims.ContainsKey(name))
-			_gj_anims.Add(name, this);
+		if (!_gj_anims.ContainsKey(name) || _gj_anims[name] == null)
+			_gj_anims[name] = this;
 	}
 
 	public void Awake()

@@ -214,6 +214,7 @@ public class GameBalance : ScriptableObject {
 	}
 	
 	void OnBalanceLoaded() {
+		InitBalance();
 	}
 
 	static public void LoadGameBalance() {

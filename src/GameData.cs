@@ -157,9 +157,9 @@ public class GameRes : GJSerializableObject {
 				res += s;
 			}
 		}		
-		res = res.Replace("(_food)", "(_icon_food)")
+		res = res.Replace("(_hunger)", "(_icon_food)")
 			.Replace ("(_mood)", "(_icon_mood)")
-			.Replace ("(_health)", "(_icon_health)")
+			.Replace ("(_hp)", "(_icon_health)")
 			.Replace ("(_energy)", "(_icon_energy)");
 		return res;
 	}

@@ -125,7 +125,7 @@ public class PlayerPerks : GJSerializableObject
 
 
       // Returns true if this perk or any perk lost later in the chain was removed.
-      other_perk_lost = other_perk_lost || LoseNextPerk();
+      other_perk_lost = LoseNextPerk() || other_perk_lost;
 
         return other_perk_lost;
     }

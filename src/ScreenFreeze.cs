@@ -31,8 +31,8 @@ public class ScreenFreeze : MonoBehaviour {
     {
         transform.localScale = new Vector3(-MyGUIRoot.GetScreenW() / 10f, -1, MyGUIRoot.GetScreenH() / 10f);
         OnCameraReposition();
-        // A new render texture is made for every snapshot. The camera's original target is
-        // restored afterwards so normal drawing continues.
+        // A new render texture is made for every snapshot and the previous one is destroyed. The
+        // camera's original target is restored afterwards so normal drawing continues.
         RenderTexture tmp_sav = new RenderTexture(MyGUIRoot.GetScreenW(), MyGUIRoot.GetScreenH(), 32, RenderTextureFormat.ARGB32);
         tmp_sav.filterMode = FilterMode.Point;
          RenderTexture sav = MainGame.me.camera.targetTexture;
@@ -43,6 +43,8 @@ public class ScreenFreeze : MonoBehaviour {
 
         MainGame.me.camera.targetTexture = sav;
 
+        if (textured_plane.renderer.material.mainTexture is RenderTexture)
+            Destroy(textured_plane.renderer.material.mainTexture);
       textured_plane.renderer.material.mainTexture = tmp_sav;
         // _Horiz 1 shows the whole frozen image; Update lowers it to 0 as the fade runs.
         textured_plane.renderer.material.SetFloat("_Horiz", 1.0f); 

@@ -16,8 +16,9 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> _assets = new Dictionary<string, Object>();
 		static Dictionary<string, GameObject> _prefab_names = new Dictionary<string, GameObject>();
+		// Like the engine, loading gives each serialized list or object field a new instance.
 		static readonly JsonSerializer _serializer = JsonSerializer.Create(new JsonSerializerSettings {
-			ContractResolver = new EngineContract(), Converters = { new EngineObjectConverter() } });
+			ContractResolver = new EngineContract(), ObjectCreationHandling = ObjectCreationHandling.Replace, Converters = { new EngineObjectConverter() } });
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }

@@ -331,7 +331,8 @@ namespace UnityEngine
 			if (o == null) return;
 			var go = o as GameObject;
 			if (go == null) {
-				var c = (Component)o;
+				var c = o as Component;
+				if (c == null) { o.destroyed = true; return; }	// an asset, such as a texture
 				if (c is Renderer) SetVisible((Renderer)c, false);
 				if (c is Behaviour) Retire((Behaviour)c);
 				c.destroyed = true;

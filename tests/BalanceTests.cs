@@ -76,7 +76,11 @@ public class BalanceTests
 	{
 		var shared = GameBalance.me;
 		new GameBalance();
-		try { GameBalance.LoadGameBalance(); Assert.Same(Resources.Load("game_data"), GameBalance.me); }
+		try {
+			GameBalance.LoadGameBalance();
+			Assert.Same(Resources.Load("game_data"), GameBalance.me);
+			Assert.Equal("strong", GameBalance.me.GetData<PerkData>(1).name);
+		}
 		finally { GameBalance.me = shared; }
 	}
 
@@ -152,6 +156,15 @@ public class BalanceTests
 		Assert.Empty(ch.perks.list);
 		Assert.Equal(1, ch.char_res.Get("_money"));
 		Assert.Equal(0, ch.char_res.Get("_mood"));
+		// Two perks ready to be lost in one pass are both lost.
+		var never = B.GetData<PerkData>("never");
+		never.lose_trigger.lua_script = "MoreVar('_energy', 5)";
+		try {
+			ch.perks.GainPerk(never); ch.perks.GainPerk("tired");
+			ch.perks.CheckPerksState();
+			Assert.Empty(ch.perks.list);
+		}
+		finally { never.lose_trigger.lua_script = "0"; never.InitPerkloseTriggers(); }
 	});
 
 	[Fact]

@@ -115,6 +115,13 @@ public class GfxTests : System.IDisposable
 		Assert.True(a.enabled && a.speed == 1);
 		Object.Destroy(g.gameObject); Object.Destroy(bare.gameObject);
 		World.Run(0.1f);
+		var again = Anim("gfx gjanim", null, true);
+		World.Run(0.1f);
+		again.Pause();
+		again.ResumeByName("gfx gjanim");
+		Assert.True(GJStatic.FindAnimator(again.gameObject).enabled);
+		Object.Destroy(again.gameObject);
+		World.Run(0.1f);
 	}
 
 	[Fact]
@@ -243,6 +250,11 @@ public class GfxTests : System.IDisposable
 		Assert.Equal(1, mat.GetFloat("_Horiz"));
 		ScreenFreeze.UnFreeze();
 		Assert.False(sf.gameObject.activeSelf);
+		var first = mat.mainTexture;
+		ScreenFreeze.Freeze();
+		ScreenFreeze.UnFreeze();
+		World.Run(0.1f);
+		Assert.True(first == null && mat.mainTexture != null);
 		ScreenFreeze.StartFade(false, () => finished = true);
 		World.Run(0.2f);
 		Assert.Equal(0.65f, mat.GetFloat("_Horiz"), 3);

@@ -157,7 +157,7 @@ public class GJAnim : MonoBehaviour
 			// Weighted pick: weights [1,3] with values [5,7] give a sum of 4, and a roll of 1 or
 			// less sets 5, otherwise 7. values needs an entry for each weight, and empty weights
 			// set nothing.
-			float sum = LinqTools.Enumerable.Sum(param_desc.weights);
+			float sum = param_desc.weights.Sum();
 			float roll = UnityEngine.Random.Range(0, sum);
 			sum = 0;
 

@@ -68,9 +68,9 @@ public partial class sewers_1 : uScriptLogic
    /// underscore ties a field to one node in the graph, and that node's fields must not be shared
    /// with another.
    /// </summary>
-   bool logic_uScriptAct_CharacterSay_think_2 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_2 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_2 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_2 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_2 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_2 = false;
    /// <summary>
    /// DrivenFunc flags start false and mark whether a node's driven step is still running; they
    /// must be cleared when the node completes, or it will stay active.
@@ -86,21 +86,21 @@ public partial class sewers_1 : uScriptLogic
    GameObject logic_uScriptAct_GetPlayer_go_3 = default(GameObject);
 
    // Action Property Bindings
-   bool logic_uScriptAct_Say_think_8 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_x_8 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_y_8 = (bool)false;
+   bool logic_uScriptAct_Say_think_8 = false;
+   bool logic_uScriptAct_Say_force_mirror_x_8 = false;
+   bool logic_uScriptAct_Say_force_mirror_y_8 = false;
    /// <summary>
    /// add_delay values extend how long a line stays on screen. This one adds 2 to its line's
    /// display time, and a later line in the scene adds 5.
    /// </summary>
-   float logic_uScriptAct_Say_add_delay_8 = (float)2;
+   float logic_uScriptAct_Say_add_delay_8 = 2;
    bool logic_uScriptAct_Say_DrivenFunc_8 = false;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_9 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_9 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_9 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_9 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_9 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_9 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_9 = false;
    /// <summary>
    /// Side is cast from a plain integer. This scene uses 0, 1 and 2, so reordering the members of
    /// the Side enum would move every line to a different side.
@@ -109,20 +109,20 @@ public partial class sewers_1 : uScriptLogic
    bool logic_uScriptAct_CharacterSay_DrivenFunc_9 = false;
 
    // Action Property Bindings
-   bool logic_uScriptAct_Say_think_10 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_x_10 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_y_10 = (bool)false;
+   bool logic_uScriptAct_Say_think_10 = false;
+   bool logic_uScriptAct_Say_force_mirror_x_10 = false;
+   bool logic_uScriptAct_Say_force_mirror_y_10 = false;
    /// <summary>
    /// The longest extra delay in the scene, at 5.
    /// </summary>
-   float logic_uScriptAct_Say_add_delay_10 = (float)5;
+   float logic_uScriptAct_Say_add_delay_10 = 5;
    bool logic_uScriptAct_Say_DrivenFunc_10 = false;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_11 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_11 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_11 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_11 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_11 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_11 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_11 = false;
    /// <summary>
    /// Uses the same side value, 1, as nodes 41, 59, 65 and 81, so these lines all appear from one
    /// side.
@@ -135,9 +135,9 @@ public partial class sewers_1 : uScriptLogic
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_15 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_15 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_15 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_15 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_15 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_15 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_15 = false;
    uScriptAct_CharacterSay.Side logic_uScriptAct_CharacterSay_side_15 = (uScriptAct_CharacterSay.Side)2;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_15 = false;
 
@@ -145,7 +145,7 @@ public partial class sewers_1 : uScriptLogic
    CharacterGfx logic_uScriptAct_CharacterDestroy_ch_17 = default(CharacterGfx);
 
    // Action Property Bindings
-   bool logic_uScriptAct_SetGlobalInteration_enabled_18 = (bool)true;
+   bool logic_uScriptAct_SetGlobalInteration_enabled_18 = true;
 
    // Action Property Bindings
    uScriptAct_PlayerVarStatCompare.CompareType logic_uScriptAct_PlayerVarStatCompare_comp_23 = default(uScriptAct_PlayerVarStatCompare.CompareType);
@@ -153,35 +153,35 @@ public partial class sewers_1 : uScriptLogic
    /// The stat checks in this scene compare against 3, 1, 0 and 0 (nodes 23, 26, 36 and 50), and
    /// each result picks a branch of the dialogue.
    /// </summary>
-   int logic_uScriptAct_PlayerVarStatCompare_val_23 = (int)3;
+   int logic_uScriptAct_PlayerVarStatCompare_val_23 = 3;
 
    // Action Property Bindings
    uScriptAct_PlayerVarStatCompare.CompareType logic_uScriptAct_PlayerVarStatCompare_comp_26 = default(uScriptAct_PlayerVarStatCompare.CompareType);
-   int logic_uScriptAct_PlayerVarStatCompare_val_26 = (int)1;
+   int logic_uScriptAct_PlayerVarStatCompare_val_26 = 1;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_27 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_27 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_27 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_27 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_27 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_27 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_27 = false;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_27 = false;
 
    // Action Property Bindings
-   bool logic_uScriptAct_Say_think_31 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_x_31 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_y_31 = (bool)false;
-   float logic_uScriptAct_Say_add_delay_31 = (float)3;
+   bool logic_uScriptAct_Say_think_31 = false;
+   bool logic_uScriptAct_Say_force_mirror_x_31 = false;
+   bool logic_uScriptAct_Say_force_mirror_y_31 = false;
+   float logic_uScriptAct_Say_add_delay_31 = 3;
    bool logic_uScriptAct_Say_DrivenFunc_31 = false;
 
    // Action Property Bindings
    uScriptAct_PlayerVarStatCompare.CompareType logic_uScriptAct_PlayerVarStatCompare_comp_36 = default(uScriptAct_PlayerVarStatCompare.CompareType);
-   int logic_uScriptAct_PlayerVarStatCompare_val_36 = (int)0;
+   int logic_uScriptAct_PlayerVarStatCompare_val_36 = 0;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_37 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_37 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_37 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_37 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_37 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_37 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_37 = false;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_37 = false;
 
    // Action Property Bindings
@@ -189,9 +189,9 @@ public partial class sewers_1 : uScriptLogic
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_41 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_41 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_41 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_41 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_41 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_41 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_41 = false;
    uScriptAct_CharacterSay.Side logic_uScriptAct_CharacterSay_side_41 = (uScriptAct_CharacterSay.Side)1;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_41 = false;
 
@@ -200,69 +200,69 @@ public partial class sewers_1 : uScriptLogic
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_48 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_48 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_48 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_48 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_48 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_48 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_48 = false;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_48 = false;
 
    // Action Property Bindings
    uScriptAct_PlayerVarStatCompare.CompareType logic_uScriptAct_PlayerVarStatCompare_comp_50 = default(uScriptAct_PlayerVarStatCompare.CompareType);
-   int logic_uScriptAct_PlayerVarStatCompare_val_50 = (int)0;
+   int logic_uScriptAct_PlayerVarStatCompare_val_50 = 0;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_52 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_52 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_52 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_52 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_52 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_52 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_52 = false;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_52 = false;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_55 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_55 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_55 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_55 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_55 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_55 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_55 = false;
    uScriptAct_CharacterSay.Side logic_uScriptAct_CharacterSay_side_55 = (uScriptAct_CharacterSay.Side)2;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_55 = false;
 
    // Action Property Bindings
-   bool logic_uScriptAct_Say_think_56 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_x_56 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_y_56 = (bool)false;
-   float logic_uScriptAct_Say_add_delay_56 = (float)3;
+   bool logic_uScriptAct_Say_think_56 = false;
+   bool logic_uScriptAct_Say_force_mirror_x_56 = false;
+   bool logic_uScriptAct_Say_force_mirror_y_56 = false;
+   float logic_uScriptAct_Say_add_delay_56 = 3;
    bool logic_uScriptAct_Say_DrivenFunc_56 = false;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_57 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_57 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_57 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_57 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_57 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_57 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_57 = false;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_57 = false;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_59 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_59 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_59 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_59 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_59 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_59 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_59 = false;
    uScriptAct_CharacterSay.Side logic_uScriptAct_CharacterSay_side_59 = (uScriptAct_CharacterSay.Side)1;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_59 = false;
 
    // Action Property Bindings
-   bool logic_uScriptAct_LoadScene_is_fight_scene_62 = (bool)false;
+   bool logic_uScriptAct_LoadScene_is_fight_scene_62 = false;
    bool logic_uScriptAct_LoadScene_DrivenFunc_62 = false;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_65 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_65 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_65 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_65 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_65 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_65 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_65 = false;
    uScriptAct_CharacterSay.Side logic_uScriptAct_CharacterSay_side_65 = (uScriptAct_CharacterSay.Side)1;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_65 = false;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_66 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_66 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_66 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_66 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_66 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_66 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_66 = false;
    uScriptAct_CharacterSay.Side logic_uScriptAct_CharacterSay_side_66 = (uScriptAct_CharacterSay.Side)0;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_66 = false;
 
@@ -271,66 +271,66 @@ public partial class sewers_1 : uScriptLogic
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_70 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_70 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_70 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_70 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_70 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_70 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_70 = false;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_70 = false;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CreateCharacter_ch_72 = default(CharacterGfx);
 
    // Action Property Bindings
-   bool logic_uScriptAct_Say_think_76 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_x_76 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_y_76 = (bool)false;
-   float logic_uScriptAct_Say_add_delay_76 = (float)2;
+   bool logic_uScriptAct_Say_think_76 = false;
+   bool logic_uScriptAct_Say_force_mirror_x_76 = false;
+   bool logic_uScriptAct_Say_force_mirror_y_76 = false;
+   float logic_uScriptAct_Say_add_delay_76 = 2;
    bool logic_uScriptAct_Say_DrivenFunc_76 = false;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_78 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_78 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_78 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_78 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_78 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_78 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_78 = false;
    uScriptAct_CharacterSay.Side logic_uScriptAct_CharacterSay_side_78 = (uScriptAct_CharacterSay.Side)2;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_78 = false;
 
    // Action Property Bindings
-   bool logic_uScriptAct_Say_think_80 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_x_80 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_y_80 = (bool)false;
-   float logic_uScriptAct_Say_add_delay_80 = (float)3;
+   bool logic_uScriptAct_Say_think_80 = false;
+   bool logic_uScriptAct_Say_force_mirror_x_80 = false;
+   bool logic_uScriptAct_Say_force_mirror_y_80 = false;
+   float logic_uScriptAct_Say_add_delay_80 = 3;
    bool logic_uScriptAct_Say_DrivenFunc_80 = false;
 
    // Action Property Bindings
    CharacterGfx logic_uScriptAct_CharacterSay_ch_81 = default(CharacterGfx);
-   bool logic_uScriptAct_CharacterSay_think_81 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_x_81 = (bool)false;
-   bool logic_uScriptAct_CharacterSay_force_mirror_y_81 = (bool)false;
+   bool logic_uScriptAct_CharacterSay_think_81 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_x_81 = false;
+   bool logic_uScriptAct_CharacterSay_force_mirror_y_81 = false;
    uScriptAct_CharacterSay.Side logic_uScriptAct_CharacterSay_side_81 = (uScriptAct_CharacterSay.Side)1;
    bool logic_uScriptAct_CharacterSay_DrivenFunc_81 = false;
 
    // Action Property Bindings
-   int logic_uScriptAct_SetCharRes_val_82 = (int)-100;
+   int logic_uScriptAct_SetCharRes_val_82 = -100;
 
    // Action Property Bindings
-   bool logic_uScriptAct_Say_think_84 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_x_84 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_y_84 = (bool)false;
-   float logic_uScriptAct_Say_add_delay_84 = (float)2;
+   bool logic_uScriptAct_Say_think_84 = false;
+   bool logic_uScriptAct_Say_force_mirror_x_84 = false;
+   bool logic_uScriptAct_Say_force_mirror_y_84 = false;
+   float logic_uScriptAct_Say_add_delay_84 = 2;
    bool logic_uScriptAct_Say_DrivenFunc_84 = false;
 
    // Action Property Bindings
-   bool logic_uScriptAct_Say_think_86 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_x_86 = (bool)false;
-   bool logic_uScriptAct_Say_force_mirror_y_86 = (bool)false;
-   float logic_uScriptAct_Say_add_delay_86 = (float)3;
+   bool logic_uScriptAct_Say_think_86 = false;
+   bool logic_uScriptAct_Say_force_mirror_x_86 = false;
+   bool logic_uScriptAct_Say_force_mirror_y_86 = false;
+   float logic_uScriptAct_Say_add_delay_86 = 3;
    bool logic_uScriptAct_Say_DrivenFunc_86 = false;
 
    // Action Property Bindings
-   bool logic_uScriptAct_Delay_SingleFrame_87 = (bool)false;
+   bool logic_uScriptAct_Delay_SingleFrame_87 = false;
    bool logic_uScriptAct_Delay_DrivenDelay_87 = false;
 
    // Action Property Bindings
-   int logic_uScriptAct_SetCharRes_val_91 = (int)100;
+   int logic_uScriptAct_SetCharRes_val_91 = 100;
 
 }

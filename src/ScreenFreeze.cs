@@ -97,10 +97,8 @@ public class ScreenFreeze : MonoBehaviour {
         if (_me == null) return;
         
         Vector3 p=MainGame.me.transform.localPosition;
-        int sft = Mathf.RoundToInt(GfxCore.GetSubpixelShift() * 2.0f);
-        sft = 0;
          // Floors the position so the frozen plane stays aligned with the camera on whole units.
-         _me.transform.localPosition = new Vector3(Mathf.Floor(p.x)+sft, Mathf.Floor(p.y)+sft, _me.transform.localPosition.z);
+         _me.transform.localPosition = new Vector3(Mathf.Floor(p.x), Mathf.Floor(p.y), _me.transform.localPosition.z);
     }
 
 	

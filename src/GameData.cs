@@ -277,8 +277,8 @@ public class GameRes : GJSerializableObject {
 		_res_type.Clear();
 		_res_v.Clear();
 		// Going through ToAtomList truncates values to int, so 2.7 is copied as 2.
-		var atomss = r.ToAtomList();
-		foreach(var at in atomss) {
+		var atoms = r.ToAtomList();
+		foreach(var at in atoms) {
 			Add(at.type, at.value);
 		}
 	}
@@ -438,8 +438,7 @@ public class GameRes : GJSerializableObject {
 	public int GetLevelOf(ResType id) {
 		var grades = GameBalance.me.GetLevelGrades(id);
 
-		int l = grades.GetLevel((int)this.Get(id));
-		return l;
+		return grades.GetLevel((int)this.Get(id));
 	}
 
 	public List<string> res_types {get {return _res_type;}}

@@ -27,10 +27,10 @@ public class PlayerPerks : GJSerializableObject
         }
         // Each perk listed under the key rolls its gain chance independently; only the perks that
         // pass are queued.
-        List<PerkData> perk_t_c = perks_by_starting_key[key];
-        if (perk_t_c != null)
+        List<PerkData> perks_to_check = perks_by_starting_key[key];
+        if (perks_to_check != null)
         {
-            foreach (PerkData pd in perk_t_c)
+            foreach (PerkData pd in perks_to_check)
             {
                 if (pd.IsReadyToBeGained())
                 {

@@ -57,8 +57,7 @@ public class TriggersDescription
         }
         else
         {
-            float res = script.ExecuteExpression();
-            return res;
+            return script.ExecuteExpression();
            
         }
     }
